@@ -22,7 +22,7 @@ namespace DBDocumentation
     /// <summary>
     /// Classe per creare la documentazioone dei database
     /// </summary>
-    static class DbDocumentationGenerator
+    public static class DbDocumentationGenerator
     {
         /// <summary>
         /// Static state set on every call to GenerateObjectDocumentationFile and read by GetHeader
@@ -1188,7 +1188,7 @@ namespace DBDocumentation
                         sbFile.AppendLine("<a href=\"table_" + dependency.ReferencedObjectId + ".html\">" + referencedName + "</a>");
                         break;
                     case "V":
-                        sbFile.AppendLine("<a href=\"View_" + dependency.ReferencedObjectId + ".html\">" + referencedName + "</a>");
+                        sbFile.AppendLine("<a href=\"view_" + dependency.ReferencedObjectId + ".html\">" + referencedName + "</a>");
                         break;
                     case "PS":
                         sbFile.AppendLine("<a href=\"partitionscheme_" + dependency.ReferencedObjectId + ".html\">" + referencedName + "</a>");
