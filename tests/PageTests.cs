@@ -91,7 +91,7 @@ namespace DBDocumentation.Tests
         {
             var alias = new UserDefinedDataType { ObjectId = 257, Name = "PhoneNumber", Schema = "dbo", SystemType = "varchar", Length = 20 };
             var tableType = new UserDefinedTableType { ObjectId = 258, Name = "OrderLines", Schema = "dbo" };
-            tableType.Columns.Add(new Column { Name = "Qty", DataType = "int", Length = 4, DefaultValue = "((1))", Definition = "" });
+            tableType.Columns.Add(new Column { Name = "Qty", DataType = "int", Length = 4, DefaultValue = "((1))" });
             var clrType = new UserDefinedType { ObjectId = 259, Name = "Point", Schema = "geo", AssemblyId = 65537, AssemblyName = "Geometry", AssemblyClass = "Geometry.Point" };
 
             var aliasPage = Page.Write(alias, "type_PhoneNumber.html");
