@@ -56,6 +56,7 @@ namespace DBDocumentation
             // These SQL Server type names have no SqlDbType member. Without them a column of such
             // a type would be treated as user-defined and given a link to a type page.
             LstTypes.Add("geography".ToUpper());
+            LstTypes.Add("geometry".ToUpper());
             LstTypes.Add("sql_variant".ToUpper());
             LstTypes.Add("numeric".ToUpper());
 
@@ -1008,8 +1009,8 @@ namespace DBDocumentation
                         // Each column name is followed by a comma, so columns A and B give "A,B,".
                         cols.Append(WebUtility.HtmlEncode(fkc.ParentColumnName) + ",");
                         // Each referenced column links to the referenced table's page by its
-                        // object id and shows [schema].[table].[column].
-                        fcols.Append("<a href=\"table_" + fkc.ReferencedObjectId + ".html\">[" + WebUtility.HtmlEncode(fkc.ReferencedObjectSchema) + "].[" + WebUtility.HtmlEncode(fkc.ReferencedObjectName) + "]</a>.[" + WebUtility.HtmlEncode(fkc.ReferenceColumnName) + "]");
+                        // object id and shows [schema].[table].[column], followed by a comma.
+                        fcols.Append("<a href=\"table_" + fkc.ReferencedObjectId + ".html\">[" + WebUtility.HtmlEncode(fkc.ReferencedObjectSchema) + "].[" + WebUtility.HtmlEncode(fkc.ReferencedObjectName) + "]</a>.[" + WebUtility.HtmlEncode(fkc.ReferenceColumnName) + "],");
                     }
                     dr["Columns"] = cols.ToString();
                     dr["Foreign columns"] = fcols.ToString();
@@ -1182,7 +1183,7 @@ namespace DBDocumentation
                         sbFile.AppendLine("<a href=\"trigger_" + dependency.ReferencedObjectId + ".html\">" + referencedName + "</a>");
                         break;
                     case "TT":
-                        sbFile.AppendLine("<a href=\"type_" + dependency.ReferencedObjectId + ".html\">" + referencedName + "</a>");
+                        sbFile.AppendLine("<a href=\"type_" + referencedName + ".html\">" + referencedName + "</a>");
                         break;
                     case "U":
                         sbFile.AppendLine("<a href=\"table_" + dependency.ReferencedObjectId + ".html\">" + referencedName + "</a>");
@@ -1227,7 +1228,7 @@ namespace DBDocumentation
                         sbFile.AppendLine("<a href=\"index_" + dependency.ReferencedObjectId + ".html\">" + referencedName + "</a>");
                         break;
                     case "TY":
-                        sbFile.AppendLine("<a href=\"type_" + dependency.ReferencedObjectId + ".html\">" + referencedName + "</a>");
+                        sbFile.AppendLine("<a href=\"type_" + referencedName + ".html\">" + referencedName + "</a>");
                         break;
                 }
 
@@ -1289,7 +1290,7 @@ namespace DBDocumentation
                         sbFile.AppendLine("<a href=\"trigger_" + dependency.ObjectId + ".html\">" + name + "</a>");
                         break;
                     case "TT":
-                        sbFile.AppendLine("<a href=\"type_" + dependency.ObjectId + ".html\">" + name + "</a>");
+                        sbFile.AppendLine("<a href=\"type_" + name + ".html\">" + name + "</a>");
                         break;
                     case "U":
                         sbFile.AppendLine("<a href=\"table_" + dependency.ObjectId + ".html\">" + name + "</a>");
@@ -1334,7 +1335,7 @@ namespace DBDocumentation
                         sbFile.AppendLine("<a href=\"index_" + dependency.ObjectId + ".html\">" + name + "</a>");
                         break;
                     case "TY":
-                        sbFile.AppendLine("<a href=\"type_" + dependency.ObjectId + ".html\">" + name + "</a>");
+                        sbFile.AppendLine("<a href=\"type_" + name + ".html\">" + name + "</a>");
                         break;
                 }
 

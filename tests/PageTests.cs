@@ -40,7 +40,7 @@ namespace DBDocumentation.Tests
             Assert.Contains(Page.Row("Phone", "<a href=\"type_PhoneNumber.html\">PhoneNumber</a>", 0, "True", "False", "Contact"), page);
             Assert.Contains(Page.Row("CK_Qty", "Qty", "([Qty]=(1))", ""), page);
             Assert.Contains(Page.Row("DF_Qty", "Qty", "((1))", ""), page);
-            Assert.Contains(Page.Row("FK_Customer", "CustomerId,", "<a href=\"table_7.html\">[sales].[Customer]</a>.[Id]", "Who ordered"), page);
+            Assert.Contains(Page.Row("FK_Customer", "CustomerId,", "<a href=\"table_7.html\">[sales].[Customer]</a>.[Id],", "Who ordered"), page);
             Assert.Contains(Page.Row("UQ_Number", "Number,Year,", ""), page);
             Assert.Contains(Page.Row("PK_Orders", "OrderId,", ""), page);
         }
@@ -261,6 +261,7 @@ namespace DBDocumentation.Tests
             {
                 new Dependency { ObjectId = 103, Name = "GetOrder", Type = "P", ReferencedObjectId = 102, ReferencedName = "OpenOrders", ReferencedType = "V " },
                 new Dependency { ObjectId = 103, Name = "GetOrder", Type = "P", ReferencedObjectId = 300, ReferencedName = "OrdersOf", ReferencedType = "fn" },
+                new Dependency { ObjectId = 103, Name = "GetOrder", Type = "P", ReferencedObjectId = 400, ReferencedName = "OrderLines", ReferencedType = "TT" },
                 new Dependency { ObjectId = 9, Name = "trg_Orders", Type = "TR", ReferencedObjectId = 103, ReferencedName = "GetOrder", ReferencedType = "P" },
                 new Dependency { ObjectId = 102, Name = "OpenOrders", Type = "V", ReferencedObjectId = 5, ReferencedName = "Orders", ReferencedType = "U" }
             };
@@ -272,6 +273,7 @@ namespace DBDocumentation.Tests
             Assert.True(dependsOn >= 0 && dependOn > dependsOn);
             Assert.InRange(page.IndexOf("<a href=\"view_102.html\">OpenOrders</a>"), dependsOn, dependOn);
             Assert.InRange(page.IndexOf("<a href=\"function_300.html\">OrdersOf</a>"), dependsOn, dependOn);
+            Assert.InRange(page.IndexOf("<a href=\"type_OrderLines.html\">OrderLines</a>"), dependsOn, dependOn);
             Assert.True(page.IndexOf("<a href=\"trigger_9.html\">trg_Orders</a>") > dependOn);
             Assert.DoesNotContain("table_5.html", page);
         }
