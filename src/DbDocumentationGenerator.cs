@@ -881,12 +881,11 @@ namespace DBDocumentation
 
             //Cattura informazioni dal template
             string strHeader;
-            // The cast reads the Trigger members for the title; the branching is the same as in
-            // GenerateTriggerDocumentation.
-            if (((Trigger)obj).IsDatabaseTrigger)
+            // The branching is the same as in GenerateTriggerDocumentation.
+            if (obj.IsDatabaseTrigger)
                 strHeader = GetHeader("DDL Triggers", "ddltriggers", "[" + obj.Name + "]");
             else
-                strHeader = GetHeader("DML Triggers", "dmltriggers", "[" + ((Trigger)obj).Schema + "].[" + obj.Name + "]");
+                strHeader = GetHeader("DML Triggers", "dmltriggers", "[" + obj.Schema + "].[" + obj.Name + "]");
 
             // section description
             sbFile.AppendLine(AddSection("Description"));
