@@ -1553,8 +1553,7 @@ namespace DBDocumentation
 
             foreach (string p in properties)
             {
-                string s1 = p;
-                dt.Columns.Add(s1);
+                dt.Columns.Add(p);
 
             }
 
