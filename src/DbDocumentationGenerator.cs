@@ -1484,14 +1484,14 @@ namespace DBDocumentation
                         // gives OWNER, 1 gives SELF, and any other id gives the ExecuteAsPrincipal
                         // name. int.Parse needs a numeric, non-null value.
                         case "ExecuteAsPrincipalId":
-                            int value1 = int.Parse(value.ToString());
-                            if (value1== 0)
+                            int principalId = int.Parse(value.ToString());
+                            if (principalId== 0)
                                 dr["Value"] = "CALLER";
                             else
                             {
-                                if (value1 < 0)
+                                if (principalId < 0)
                                     dr["Value"] = "OWNER";
-                                else if (value1==1)
+                                else if (principalId==1)
                                     dr["Value"] = "SELF";
                                 else 
                                     dr["Value"] = EncodeText(obj.GetType().GetProperty("ExecuteAsPrincipal").GetValue(obj, null));
@@ -1517,11 +1517,11 @@ namespace DBDocumentation
                             // The events are joined with ", " after each item, so INSERT and
                             // UPDATE render as "INSERT, UPDATE, ". This assumes the property is a
                             // StringCollection.
-                            var st = (StringCollection)obj.GetType().GetProperty("Events").GetValue(obj, null);
+                            var events = (StringCollection)obj.GetType().GetProperty("Events").GetValue(obj, null);
                             var sb = new StringBuilder();
-                            foreach (string s1 in st)
+                            foreach (string eventName in events)
                             {
-                                sb.Append(WebUtility.HtmlEncode(s1) + ", ");
+                                sb.Append(WebUtility.HtmlEncode(eventName) + ", ");
                             }
                             dr["Value"] = sb.ToString();
                             break;
