@@ -1039,17 +1039,17 @@ namespace DBDocumentation
 
                 // popola la table in modo manuale per la complessità dei dati
 
-                foreach (UniqueConstraint fk in table.UniqueConstraints)
+                foreach (UniqueConstraint uc in table.UniqueConstraints)
                 {
                     var dr = dtf.NewRow();
-                    dr["Name"] = EncodeText(fk.Name);
-                    dr["Description"] = EncodeText(fk.Description);
+                    dr["Name"] = EncodeText(uc.Name);
+                    dr["Description"] = EncodeText(uc.Description);
 
                     var cols = new StringBuilder();
 
-                    foreach (var fkc in fk.Columns)
+                    foreach (var column in uc.Columns)
                     {
-                        cols.Append(WebUtility.HtmlEncode(fkc.Name) + ",");
+                        cols.Append(WebUtility.HtmlEncode(column.Name) + ",");
 
                     }
                     dr["Columns"] = cols.ToString();
@@ -1077,17 +1077,17 @@ namespace DBDocumentation
 
                 // popola la table in modo manuale per la complessità dei dati
 
-                foreach (PrimaryKeyConstraint fk in table.PrimaryKeyConstraint)
+                foreach (PrimaryKeyConstraint pk in table.PrimaryKeyConstraint)
                 {
                     var dr = dtf.NewRow();
-                    dr["Name"] = EncodeText(fk.Name);
-                    dr["Description"] = EncodeText(fk.Description);
+                    dr["Name"] = EncodeText(pk.Name);
+                    dr["Description"] = EncodeText(pk.Description);
 
                     var cols = new StringBuilder();
 
-                    foreach (var fkc in fk.Columns)
+                    foreach (var column in pk.Columns)
                     {
-                        cols.Append(WebUtility.HtmlEncode(fkc.Name) + ",");
+                        cols.Append(WebUtility.HtmlEncode(column.Name) + ",");
 
                     }
                     dr["Columns"] = cols.ToString();
