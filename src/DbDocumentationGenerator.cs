@@ -164,7 +164,7 @@ namespace DBDocumentation
             var dt = GenerateObjectPropertyTable(obj, new[] { "ParentObjectName", "Schema", "KeyIndex", "FullTextCatalog", "ChangeTrackingState", "StopList" });
             sbFile.AppendLine(ScriptTable(dt));
 
-            /// Columns
+            // Columns
             if (obj.Columns.Count > 0)
             {
                 sbFile.AppendLine(AddSection("Columns"));
@@ -1660,7 +1660,8 @@ namespace DBDocumentation
             string content = ContentHeader;
             // da sostituire nelle varie pagine
             content = content.Replace("@DBNAME", WebUtility.HtmlEncode(_dbName));
-            // This runs before the @OBJECTTYPES replacement for the prefix reason given above.
+            // This runs before the @OBJECTTYPES replacement, which would otherwise take the prefix
+            // of @OBJECTTYPESNAME and leave "NAME" behind.
             // objectTypeName is inserted without HTML encoding, so callers pass only fixed
             // literals.
             content = content.Replace("@OBJECTTYPESNAME", objectTypeName);
